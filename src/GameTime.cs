@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class GameTime : MonoBehaviour
+{
+  private int i1;
+  public Text text;
+  public Text text2;
+  bool flag = true;
+  private void Start()
+  {
+    StartCoroutine(AdjustText());
+  }
+  IEnumerator AdjustText()
+  {
+    while (flag)
+    {
+      if (GameObject.Find("Knight").GetComponent<Player>())
+      {
+        i1 += 1;
+        text.text = "用时：" + i1.ToString() + "秒";
+        yield return new WaitForSeconds(1);
+      }
+      else
+      {
+        for (int i = 0; i <= 100; i++)
+        {
+          text2.text = "用时：" + i1.ToString() + "秒";
+          flag = false;
+          yield return new WaitForSeconds(0.01f);
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GoToWeb : MonoBehaviour
+{
+  public string URL = "http://www.game-site.example";
+  public void Goto()
+  {
+    Application.OpenURL(URL);
+  }
+}

@@ -1,0 +1,92 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class 传送门加载存档 : MonoBehaviour {
+    public string GuanQia;
+    public bool use;
+    public GameObject BaoXiang;
+    public GameObject i;
+    public Animation small;
+    private void Start()
+    {
+        if (!use)
+        {
+            // Destroys only this script, not the portal object.
+            Destroy(this);
+        }
+        // Spring saved at 10 counts as cleared: the chest spawns once, later visits remove the
+        // portal.
+        if (GuanQia == "spring" && PlayerPrefs.GetInt("Spring") == 10)
+        {
+            if (PlayerPrefs.GetInt("IsSpringSmall") == 0)
+            {
+                small.Play();
+                PlayerPrefs.SetInt("IsSpringSmall", 1);
+                Instantiate(BaoXiang, i.transform.position, Quaternion.identity);
+            }
+            else
+            {
+                Destroy(gameObject);
+            }
+
+        }
+        // Winter counts as cleared at 15, guarded by the same one-time flag.
+        if (GuanQia == "winter" && PlayerPrefs.GetInt("Winter") == 15)
+        {
+            if (PlayerPrefs.GetInt("IsWinterSmall") == 0)
+            {
+                small.Play();
+                PlayerPrefs.SetInt("IsWinterSmall", 1);
+                Instantiate(BaoXiang, i.transform.position, Quaternion.identity);
+            }
+            else
+            {
+                Destroy(gameObject);
+            }
+        }
+
+    }
+    private void Update()
+    {
+        transform.Rotate(0, 0, 0.1f);
+    }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag == "Player")
+        {
+            
+            // Load is delayed one second; repeated touches queue more calls.
+            Invoke("AAA", 1f);
+        }
+
+    }
+    private void AAA()
+    {
+        if (GuanQia == "spring")
+        {
+            if (PlayerPrefs.GetInt("Spring") != 0)
+            {
+                // Spring loads the stage after the saved value, so spring_N+1.
+                SceneManager.LoadScene("spring_" + (PlayerPrefs.GetInt("Spring") + 1).ToString());
+            }
+            else
+            {
+                // No save yet: record stage 1 before loading it.
+                PlayerPrefs.SetInt("Spring", 1);
+                SceneManager.LoadScene("spring_1");
+            }
+        }
+        if (GuanQia == "winter")
+        {
+            if (PlayerPrefs.GetInt("Winter") != 0)
+            {
+                // Winter loads the saved stage itself, unlike spring's +1.
+                SceneManager.LoadScene("winter_" + (PlayerPrefs.GetInt("Winter")).ToString());
+            }
+            else
+            {
+                PlayerPrefs.SetInt("Winter", 1);
+                SceneManager.LoadScene("winter_1");
+            }
+        }
+    }
+}
