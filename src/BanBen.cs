@@ -71,14 +71,6 @@ public class BanBen : MonoBehaviour
     {
         WWW w = new WWW("http://www.game-data.example/zcbbh.txt");
         yield return w;
-        string shuzi = w.text;
-
-        string shuzi2 = "";
-        for (int i = 1; i < shuzi.Length; i++)
-        {
-            shuzi2 += shuzi[i].ToString();
-        }
-        float www = float.Parse(shuzi2);
         WWW w2 = new WWW("http://www.game-data.example/zcgxnr.txt");
         yield return w2;
         WWW w3 = new WWW("http://www.game-data.example/zctfxq.txt");
@@ -88,6 +80,13 @@ public class BanBen : MonoBehaviour
         float a = float.Parse(Application.version);
         if (w.isDone && w.error == null)
         {
+            string shuzi = w.text;
+            string shuzi2 = "";
+            for (int i = 1; i < shuzi.Length; i++)
+            {
+                shuzi2 += shuzi[i].ToString();
+            }
+            float www = float.Parse(shuzi2);
             zhuangtai.text = "服务器连接成功！";
             BanBenHao.text = w.text;
 

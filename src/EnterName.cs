@@ -49,6 +49,7 @@ public class EnterName : MonoBehaviour
   {
     PlayerPrefs.SetString("userName", i.text);
     PlayerPrefs.SetInt("IsHaveName", 1);
+    StartCoroutine(CreateNewHighScore());
     GameObject.Find("Canvas").GetComponent<BanBen>().GetData();
     gameObject.SetActive(false);
   }

@@ -37,8 +37,15 @@ public class LeaderBoardManager : MonoBehaviour
             }
             else
             {
+                JsonData board = JsonMapper.ToObject(www.downloadHandler.text)["dreamlo"]["leaderboard"];
+                // An answer with no entries ends the pages; the first page still hands on the empty list.
+                if (board == null)
+                {
+                    if (index == 0) callBack(ldTemp);
+                    yield break;
+                }
                 // The entry node may be an array or a single object, and both shapes are read.
-                JsonData jd = JsonMapper.ToObject(www.downloadHandler.text)["dreamlo"]["leaderboard"]["entry"];
+                JsonData jd = board["entry"];
                 if (jd.IsArray)
                 {
                     for (int i = 0; i < jd.Count; i++)

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,5 +24,36 @@ public abstract class GameTest
     protected static void Touch(Component target, string tag, string message = "OnTriggerEnter2D")
     {
         target.gameObject.SendMessage(message, new GameObject("other", typeof(Collider2D)) { tag = tag }.GetComponent<Collider2D>());
+    }
+
+    /// <summary>
+    /// The knight as a level holds it: Player with legs, a sword (weapon 0) and a gun firing three
+    /// ZiDanFly bullets 0.1 s apart (weapon 1), OverPlane, and the Canvas with Health_Canvas.
+    /// </summary>
+    protected static Player Knight()
+    {
+        var knight = Make<Player>("Knight");
+        knight.rig = knight.gameObject.AddComponent<Rigidbody2D>();
+        knight.WalkSpeed = 300;
+        knight.JumpForce = 400;
+        knight._Legs = Make<Animation>("PlayerLegs", knight.transform);
+        knight._Legs.gameObject.AddComponent<Legs>().player = knight.gameObject;
+        var sword = Make<Animation>("Sword", knight.transform);
+        var gun = Make<Transform>("Gun", knight.transform);
+        knight.WuQi = new[] { sword.gameObject, gun.gameObject };
+        knight.WuQiAnimation = new[] { sword, null };
+        knight.WuQiLeiXingIsJinZhan = new[] { true, false };
+        knight.WuQiLeiXingIsYuanCheng = new[] { false, true };
+        knight.CutReturns = new[] { 0.5f, 1f };
+        knight.ZiDans = new[] { null, EngineHost.Prefab("ZiDan", typeof(ZiDanFly)) };
+        knight.QiangKous = new[] { null, Make<Transform>("QiangKou", gun).gameObject };
+        knight.ZiDanShuLiang = new[] { 0, 3 };
+        knight.ZiDanTime = new[] { 0f, 0.1f };
+        knight.MuBei = EngineHost.Prefab("MuBei");
+        Make<RectTransform>("OverPlane");
+        var canvas = Make<Health_Canvas>("Canvas");
+        canvas.bar = Make<Image>("Bar", canvas.transform);
+        canvas.health_ = Make<Text>("Health", canvas.transform);
+        return knight;
     }
 }

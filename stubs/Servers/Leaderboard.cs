@@ -2,12 +2,14 @@
 // /lb/{code}/add/{name}/{score} keeps each name's highest score; /lb/{code}/json/{from}/{to} lists
 // the entries from..to-1, highest first. One board, whatever the code.
 using System.Net;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace Servers
 {
     public sealed class Leaderboard
     {
+        static readonly JsonSerializerOptions plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         readonly Dictionary<string, int> scores = new Dictionary<string, int>();
 
         /// <summary>The answer to a path under /lb/, or null where the path means nothing.</summary>
@@ -28,7 +30,7 @@ namespace Servers
                     .Select(s => new { name = s.Key, score = s.Value.ToString() }).ToList();
                 // dreamlo's shape: an array of entries, one object for a single entry, null for none.
                 object board = entries.Count == 0 ? null : new { entry = entries.Count == 1 ? entries[0] : (object)entries };
-                return JsonSerializer.Serialize(new { dreamlo = new { leaderboard = board } });
+                return JsonSerializer.Serialize(new { dreamlo = new { leaderboard = board } }, plain);
             }
         }
     }
