@@ -1,5 +1,10 @@
+using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using UnityEngine.Video;
 using Xunit;
 
 public class MenuTests : GameTest
@@ -54,5 +59,283 @@ public class MenuTests : GameTest
         Assert.False(plane.gameObject.activeSelf);
         EngineHost.Run(1f);
         Assert.False(redeem.warn.activeSelf);
+    }
+
+    static bool[] Shown(GameObject[] panels) => panels.Select(p => p.activeSelf).ToArray();
+
+    [Fact]
+    public void GuideShowsEachPanelForThreeSecondsOnlyTheFirstTime()
+    {
+        var guide = Make<Guide>("Guide");
+        guide.PP = "IsGuideJianWei";
+        guide.guides = new[] { new GameObject("G1"), new GameObject("G2") };
+        EngineHost.Run(0.02f);
+        Assert.Equal(new[] { true, false }, Shown(guide.guides));
+        EngineHost.Run(3f);
+        Assert.Equal(new[] { false, true }, Shown(guide.guides));
+        EngineHost.Run(3f);
+        Assert.Equal(new[] { false, false }, Shown(guide.guides));
+        Assert.Equal(1, PlayerPrefs.GetInt("IsGuideJianWei"));
+
+        var again = Make<Guide>("Guide");
+        again.PP = "IsGuideJianWei";
+        again.guides = new[] { new GameObject("G1") };
+        EngineHost.Run(0.02f);
+        Assert.False(again.guides[0].activeSelf);
+    }
+
+    [Fact]
+    public void StoryVideoLoadsTheTutorialOnceItEnds()
+    {
+        var story = Make<JuQing>("JuQing");
+        story.v = Make<VideoPlayer>("Video");
+        story.v.Play();
+        EngineHost.Run(1f);
+        Assert.Equal("", Scene);
+        story.v.Pause();
+        EngineHost.Run(0.02f);
+        Assert.Equal("JiaoCheng", Scene);
+    }
+
+    [Fact]
+    public void MenuButtonsLoadTheirScenesAndTheShopOpensOnTouch()
+    {
+        var menu = Make<control>("Menu");
+        var level = menu.gameObject.AddComponent<controller>();
+        var buttons = new (Action click, string scene)[] {
+            (menu.BackToMainMenu, "Main_Menu"), (menu.BackToChange_Scene, "Choose_Scene"), (menu.GoToChange_color, "Change_color"),
+            (menu.GoToFanKui, "FanKui"), (menu.GoToJiaoCheng, "JiaoCheng"), (menu.GoToJianWei, "JianWei"), (menu.GoToFirstScene, "FirstScene"),
+            (level.BackToMainMenu, "Main_Menu"), (level.BackToChoose_Scene, "Choose_Scene"), (level.BackToPaiHangBang, "PaiHangBang") };
+        foreach (var (click, scene) in buttons)
+        {
+            click();
+            Assert.Equal(scene, Scene);
+        }
+        EngineHost.Run(0.02f);
+        var held = Make<controller>("Level");
+        held.ReStart();
+        EngineHost.Run(0.02f);
+        Assert.Equal("PaiHangBang", Scene);
+        Assert.True(held == null);
+
+        var console = new StringWriter();
+        Console.SetOut(console);
+        Make<GoToWeb>("Web").Goto();
+        Assert.Contains("OpenURL http://www.game-site.example", console.ToString());
+
+        var shop = Make<Shop>("Shop");
+        Touch(shop, "Player");
+        EngineHost.Run(0.48f);
+        Assert.Equal("PaiHangBang", Scene);
+        EngineHost.Run(0.04f);
+        Assert.Equal("Shop", Scene);
+    }
+
+    [Fact]
+    public void SettingsSwitchPanelsSaveTheControlKindAndDeleteTheSave()
+    {
+        var settings = Make<SheZhi>("Canvas");
+        settings.MianBans = new[] { new GameObject("Sound"), new GameObject("Control"), new GameObject("About") };
+        settings.mianban = new GameObject("MianBan");
+        settings.Warn = new GameObject("Warn");
+        settings._shezhi = Make<Button>("SheZhi");
+        settings.Back = Make<Button>("Back");
+        settings.delete = Make<Button>("Delete");
+        settings.t1 = Make<Toggle>("Buttons");
+        settings.t2 = Make<Toggle>("Joystick");
+        var tab = Make<Button_Change>("Tab");
+        tab.BianHao = 2;
+        EngineHost.Run(0.02f);
+        Assert.Equal(new[] { true, false, false }, Shown(settings.MianBans));
+        Assert.False(settings.mianban.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("CaoZuo"));
+
+        settings._shezhi.onClick.Invoke();
+        Assert.True(settings.mianban.activeSelf);
+        tab.click();
+        Assert.Equal(new[] { false, false, true }, Shown(settings.MianBans));
+        settings.t1.isOn = settings.t2.isOn = true;
+        EngineHost.Run(0.2f);
+        Assert.Equal(1, PlayerPrefs.GetInt("CaoZuo"));
+        Assert.False(settings.t2.isOn);
+        settings.Back.onClick.Invoke();
+        Assert.False(settings.mianban.activeSelf);
+
+        PlayerPrefs.SetInt("JinBi", 500);
+        settings.delete.onClick.Invoke();
+        Assert.Equal(0, PlayerPrefs.GetInt("JinBi"));
+        Assert.True(settings.Warn.activeSelf);
+        EngineHost.Run(1f);
+        Assert.False(settings.Warn.activeSelf);
+    }
+
+    [Fact]
+    public void LayoutEditorSeedsDragsWithinTheScreenAndSavesTheSliders()
+    {
+        var editor = Make<Up_control>("Canvas");
+        editor.Name = Make<Text>("Name");
+        editor.TouMing = Make<Slider>("TouMing");
+        editor.Large = Make<Slider>("Large");
+        editor.buttons = new[] { "Left", "Jump" }.Select(n => new GameObject(n, typeof(Image), typeof(DragUI))).ToArray();
+        editor.buttons[0].transform.position = new Vector3(200, 150, 0);
+        editor.buttons[1].transform.position = new Vector3(1700, 150, 0);
+        EngineHost.Run(0.04f);
+        Assert.Equal(1700f, PlayerPrefs.GetFloat("JumpButton_x"));
+        Assert.Equal(1f, PlayerPrefs.GetFloat("JumpButton_TouMing"));
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("JumpButton_Large"));
+        Assert.Equal(0.5f, editor.buttons[1].transform.localScale.x);
+
+        var jump = editor.buttons[1].GetComponent<DragUI>();
+        jump.OnBeginDrag(new PointerEventData { position = new Vector2(1710, 160) });
+        Assert.Equal("Jump", editor.Name.text);
+        Assert.Equal(0.5f, editor.Large.value);
+        jump.OnDrag(new PointerEventData { position = new Vector2(1010, 460) });
+        EngineHost.Run(0.02f);
+        Assert.Equal(new Vector3(1000, 450, 0), jump.transform.position);
+        jump.OnDrag(new PointerEventData { position = new Vector2(5000, 5000) });
+        editor.Large.value = 0.8f;
+        editor.TouMing.value = 0.05f;
+        EngineHost.Run(0.04f);
+        Assert.Equal(new Vector3(1880, 890, 0), jump.transform.position);
+        Assert.Equal(0.8f, jump.transform.localScale.x);
+        Assert.Equal(0.2f, jump.GetComponent<Image>().color.a);
+        Assert.Equal(new[] { 1880f, 890f, 0.8f, 0.2f }, new[] { "x", "y", "Large", "TouMing" }.Select(k => PlayerPrefs.GetFloat("JumpButton_" + k)));
+        Assert.Equal(200f, PlayerPrefs.GetFloat("LeftButton_x"));
+
+        editor.SaveQuit();
+        Assert.Equal("Main_Menu", Scene);
+    }
+
+    [Fact]
+    public void LevelControlsFollowTheSavedKindAndLayout()
+    {
+        foreach (var (key, value) in new[] { ("x", 300f), ("y", 200f), ("Large", 0.7f), ("TouMing", 0.4f) })
+            PlayerPrefs.SetFloat("AttackButton_" + key, value);
+        PlayerPrefs.SetInt("CaoZuo", 1);
+        var controls = Make<CaoZuo>("CaoZuo");
+        controls.button = new GameObject("Buttons");
+        controls.YaoGan = new GameObject("YaoGan");
+        controls.buttons = new[] { new GameObject("Attack", typeof(Image), typeof(BaoCunButton_Poision_large)) };
+        EngineHost.Run(0.02f);
+        Assert.True(controls.button.activeSelf);
+        Assert.False(controls.YaoGan.activeSelf);
+        var attack = controls.buttons[0];
+        Assert.Equal(new Vector3(300, 200, 0), attack.transform.position);
+        Assert.Equal(0.7f, attack.transform.localScale.x);
+        Assert.Equal(0.4f, attack.GetComponent<Image>().color.a);
+
+        PlayerPrefs.SetInt("CaoZuo", 2);
+        var joystick = Make<CaoZuo>("CaoZuo");
+        joystick.button = new GameObject("Buttons");
+        joystick.YaoGan = new GameObject("YaoGan");
+        joystick.buttons = new GameObject[0];
+        EngineHost.Run(0.02f);
+        Assert.False(joystick.button.activeSelf);
+        Assert.True(joystick.YaoGan.activeSelf);
+    }
+
+    [Fact]
+    public void ShopSellsWhatTheCoinsCoverAndEquipsWeapons()
+    {
+        PlayerPrefs.SetInt("JinBi", 50);
+        var item = Make<Buy>("Item");
+        item.jinbi = 100;
+        item.a = "Gun";
+        item.black = Make<Button>("Black");
+        item._black = item.black.gameObject;
+        item.BuyPlane = new GameObject("BuyPlane");
+        item.OK = Make<Button>("OK");
+        item.NO = Make<Button>("NO");
+        item.warn = new GameObject("Warn");
+        var coins = Make<Text>("JinBi");
+        coins.gameObject.AddComponent<JinBi>();
+        var weapons = Make<UpDate_WuqiSystem>("Canvas");
+        weapons.texts = new[] { Make<Text>("T0"), Make<Text>("T1") };
+        var equip = Make<Shop_Button>("Equip");
+        equip.BianHao = 1;
+        EngineHost.Run(0.02f);
+        Assert.Equal("50", coins.text);
+        Assert.Equal(new[] { "已装备", "装备" }, weapons.texts.Select(t => t.text));
+
+        item.black.onClick.Invoke();
+        Assert.True(item.warn.activeSelf);
+        EngineHost.Run(1f);
+        Assert.False(item.warn.activeSelf);
+
+        PlayerPrefs.SetInt("JinBi", 150);
+        item.black.onClick.Invoke();
+        Assert.True(item.BuyPlane.activeSelf);
+        item.NO.onClick.Invoke();
+        Assert.False(item.BuyPlane.activeSelf);
+        Assert.Equal(150, PlayerPrefs.GetInt("JinBi"));
+        item.black.onClick.Invoke();
+        item.OK.onClick.Invoke();
+        EngineHost.Run(0.02f);
+        Assert.Equal(50, PlayerPrefs.GetInt("JinBi"));
+        Assert.Equal("50", coins.text);
+        Assert.Equal(1, PlayerPrefs.GetInt("Gun"));
+        Assert.False(item._black.activeSelf);
+        Assert.False(item.BuyPlane.activeSelf);
+
+        equip.click();
+        Assert.Equal(new[] { "装备", "已装备" }, weapons.texts.Select(t => t.text));
+        Assert.Equal(1, PlayerPrefs.GetInt("WuQi"));
+
+        var bought = Make<Buy>("Item");
+        bought.a = "Gun";
+        bought._black = new GameObject("Black");
+        bought.warn = new GameObject("Warn");
+        bought.black = bought.OK = bought.NO = Make<Button>("B");
+        EngineHost.Run(0.02f);
+        Assert.False(bought._black.activeSelf);
+    }
+
+    [Fact]
+    public void ColourArrowsWrapSaveAndTheGameAppliesThem()
+    {
+        var sprites = Enumerable.Range(0, 8).Select(_ => new Sprite()).ToArray();
+        var picker = Make<Change_color_main>("Picker");
+        (picker._11, picker._12, picker._21, picker._22, picker._31, picker._32, picker._41, picker._42) =
+            (sprites[0], sprites[1], sprites[2], sprites[3], sprites[4], sprites[5], sprites[6], sprites[7]);
+        picker._1 = Make<SpriteRenderer>("Body");
+        picker._2 = Make<SpriteRenderer>("Mantle");
+        picker.left1 = Make<Button>("L1");
+        picker.left2 = Make<Button>("L2");
+        picker.right1 = Make<Button>("R1");
+        picker.right2 = Make<Button>("R2");
+        EngineHost.Run(0.02f);
+        picker.left1.onClick.Invoke();
+        picker.right2.onClick.Invoke();
+        Assert.Same(sprites[6], picker._1.sprite);
+        Assert.Same(sprites[3], picker._2.sprite);
+        Assert.Equal((4, 2), (PlayerPrefs.GetInt("color1"), PlayerPrefs.GetInt("color2")));
+        picker.right1.onClick.Invoke();
+        picker.left2.onClick.Invoke();
+        picker.left2.onClick.Invoke();
+        Assert.Equal((1, 4), (PlayerPrefs.GetInt("color1"), PlayerPrefs.GetInt("color2")));
+
+        var knight = Make<Choose_color>("Knight");
+        (knight._11, knight._42) = (sprites[0], sprites[7]);
+        knight._1 = Make<SpriteRenderer>("Body");
+        knight._2 = Make<SpriteRenderer>("Mantle");
+        EngineHost.Run(0.02f);
+        Assert.Same(sprites[0], knight._1.sprite);
+        Assert.Same(sprites[7], knight._2.sprite);
+    }
+
+    [Fact]
+    public void NpcIntroOpensTheBigPanelWhichCloses()
+    {
+        var intro = Make<NPC_JianJie>("NPC");
+        intro.small = Make<Button>("Small");
+        intro._s = intro.small.gameObject;
+        intro.big = Make<Button>("Big");
+        intro._b = intro.big.gameObject;
+        EngineHost.Run(0.02f);
+        Assert.True(intro._s.activeSelf && !intro._b.activeSelf);
+        intro.small.onClick.Invoke();
+        Assert.True(!intro._s.activeSelf && intro._b.activeSelf);
+        intro.big.onClick.Invoke();
+        Assert.False(intro._b.activeSelf);
     }
 }

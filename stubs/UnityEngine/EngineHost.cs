@@ -160,6 +160,7 @@ namespace UnityEngine
         {
             var map = new Dictionary<Object, Object>();
             var copy = CloneTree(original, parent, map);
+            copy.name += "(Clone)";
             foreach (var made in map.Values)
                 if (made is Component c && !(c is Transform)) Remap(c, map);
             return copy;

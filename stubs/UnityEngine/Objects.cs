@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -20,6 +21,11 @@ namespace UnityEngine
         internal Object Copy() => (Object)MemberwiseClone();
 
         public static void Destroy(Object obj, float t = 0f) => EngineHost.Destroy(obj, t);
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return EngineHost.objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
+        }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
