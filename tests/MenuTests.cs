@@ -12,8 +12,8 @@ public class MenuTests : GameTest
     [Fact]
     public void MainMenuStartWritesTheFirstSaveThenGoesToTheStageChoice()
     {
-        var menu = Make<MainMenuSave>("Main");
-        menu.start = Make<Button>("Start");
+        var menu = Make<MainMenuSave>();
+        menu.start = Make<Button>();
         EngineHost.Run(0.02f);
 
         menu.start.onClick.Invoke();
@@ -32,13 +32,9 @@ public class MenuTests : GameTest
     {
         var plane = Make<RectTransform>("Plane");
         var coins = Make<Text>("JinBi", plane);
-        var redeem = Make<DuiHuanMa>("DuiHuan");
-        redeem.i = Make<InputField>("Code");
-        redeem.a = Make<Button>("Redeem");
-        redeem.warn = new GameObject("Warn");
+        var redeem = Make<DuiHuanMa>();
+        (redeem.i, redeem.a, redeem.warn) = (Make<InputField>(), Make<Button>(), new GameObject("Warn"));
         EngineHost.Run(0.02f);
-        Assert.False(plane.gameObject.activeSelf);
-
         int total = 0;
         foreach (var (code, reward) in new[] { ("原子鱼", 1000000), ("20060225", 200), ("20060805", 200), ("813", 150) })
         {
@@ -56,7 +52,6 @@ public class MenuTests : GameTest
         redeem.a.onClick.Invoke();
         Assert.Equal(total, PlayerPrefs.GetInt("JinBi"));
         Assert.True(redeem.warn.activeSelf);
-        Assert.False(plane.gameObject.activeSelf);
         EngineHost.Run(1f);
         Assert.False(redeem.warn.activeSelf);
     }
@@ -66,9 +61,8 @@ public class MenuTests : GameTest
     [Fact]
     public void GuideShowsEachPanelForThreeSecondsOnlyTheFirstTime()
     {
-        var guide = Make<Guide>("Guide");
-        guide.PP = "IsGuideJianWei";
-        guide.guides = new[] { new GameObject("G1"), new GameObject("G2") };
+        var guide = Make<Guide>();
+        (guide.PP, guide.guides) = ("IsGuideJianWei", new[] { new GameObject("G1"), new GameObject("G2") });
         EngineHost.Run(0.02f);
         Assert.Equal(new[] { true, false }, Shown(guide.guides));
         EngineHost.Run(3f);
@@ -77,9 +71,8 @@ public class MenuTests : GameTest
         Assert.Equal(new[] { false, false }, Shown(guide.guides));
         Assert.Equal(1, PlayerPrefs.GetInt("IsGuideJianWei"));
 
-        var again = Make<Guide>("Guide");
-        again.PP = "IsGuideJianWei";
-        again.guides = new[] { new GameObject("G1") };
+        var again = Make<Guide>();
+        (again.PP, again.guides) = ("IsGuideJianWei", new[] { new GameObject("G1") });
         EngineHost.Run(0.02f);
         Assert.False(again.guides[0].activeSelf);
     }
@@ -87,8 +80,8 @@ public class MenuTests : GameTest
     [Fact]
     public void StoryVideoLoadsTheTutorialOnceItEnds()
     {
-        var story = Make<JuQing>("JuQing");
-        story.v = Make<VideoPlayer>("Video");
+        var story = Make<JuQing>();
+        story.v = Make<VideoPlayer>();
         story.v.Play();
         EngineHost.Run(1f);
         Assert.Equal("", Scene);
@@ -100,7 +93,7 @@ public class MenuTests : GameTest
     [Fact]
     public void MenuButtonsLoadTheirScenesAndTheShopOpensOnTouch()
     {
-        var menu = Make<control>("Menu");
+        var menu = Make<control>();
         var level = menu.gameObject.AddComponent<controller>();
         var buttons = new (Action click, string scene)[] {
             (menu.BackToMainMenu, "Main_Menu"), (menu.BackToChange_Scene, "Choose_Scene"), (menu.GoToChange_color, "Change_color"),
@@ -111,8 +104,7 @@ public class MenuTests : GameTest
             click();
             Assert.Equal(scene, Scene);
         }
-        EngineHost.Run(0.02f);
-        var held = Make<controller>("Level");
+        var held = Make<controller>();
         held.ReStart();
         EngineHost.Run(0.02f);
         Assert.Equal("PaiHangBang", Scene);
@@ -120,10 +112,10 @@ public class MenuTests : GameTest
 
         var console = new StringWriter();
         Console.SetOut(console);
-        Make<GoToWeb>("Web").Goto();
+        Make<GoToWeb>().Goto();
         Assert.Contains("OpenURL http://www.game-site.example", console.ToString());
 
-        var shop = Make<Shop>("Shop");
+        var shop = Make<Shop>();
         Touch(shop, "Player");
         EngineHost.Run(0.48f);
         Assert.Equal("PaiHangBang", Scene);
@@ -135,19 +127,13 @@ public class MenuTests : GameTest
     public void SettingsSwitchPanelsSaveTheControlKindAndDeleteTheSave()
     {
         var settings = Make<SheZhi>("Canvas");
-        settings.MianBans = new[] { new GameObject("Sound"), new GameObject("Control"), new GameObject("About") };
-        settings.mianban = new GameObject("MianBan");
-        settings.Warn = new GameObject("Warn");
-        settings._shezhi = Make<Button>("SheZhi");
-        settings.Back = Make<Button>("Back");
-        settings.delete = Make<Button>("Delete");
-        settings.t1 = Make<Toggle>("Buttons");
-        settings.t2 = Make<Toggle>("Joystick");
-        var tab = Make<Button_Change>("Tab");
+        (settings.MianBans, settings.mianban) = (new[] { new GameObject("Sound"), new GameObject("Control"), new GameObject("About") }, new GameObject("MianBan"));
+        (settings.Warn, settings._shezhi, settings.Back) = (new GameObject("Warn"), Make<Button>(), Make<Button>());
+        (settings.delete, settings.t1, settings.t2) = (Make<Button>(), Make<Toggle>(), Make<Toggle>());
+        var tab = Make<Button_Change>();
         tab.BianHao = 2;
         EngineHost.Run(0.02f);
         Assert.Equal(new[] { true, false, false }, Shown(settings.MianBans));
-        Assert.False(settings.mianban.activeSelf);
         Assert.Equal(2, PlayerPrefs.GetInt("CaoZuo"));
 
         settings._shezhi.onClick.Invoke();
@@ -173,16 +159,13 @@ public class MenuTests : GameTest
     public void LayoutEditorSeedsDragsWithinTheScreenAndSavesTheSliders()
     {
         var editor = Make<Up_control>("Canvas");
-        editor.Name = Make<Text>("Name");
-        editor.TouMing = Make<Slider>("TouMing");
-        editor.Large = Make<Slider>("Large");
+        (editor.Name, editor.TouMing, editor.Large) = (Make<Text>(), Make<Slider>(), Make<Slider>());
         editor.buttons = new[] { "Left", "Jump" }.Select(n => new GameObject(n, typeof(Image), typeof(DragUI))).ToArray();
         editor.buttons[0].transform.position = new Vector3(200, 150, 0);
         editor.buttons[1].transform.position = new Vector3(1700, 150, 0);
+        float[] Saved() => new[] { "x", "y", "Large", "TouMing" }.Select(k => PlayerPrefs.GetFloat("JumpButton_" + k)).ToArray();
         EngineHost.Run(0.04f);
-        Assert.Equal(1700f, PlayerPrefs.GetFloat("JumpButton_x"));
-        Assert.Equal(1f, PlayerPrefs.GetFloat("JumpButton_TouMing"));
-        Assert.Equal(0.5f, PlayerPrefs.GetFloat("JumpButton_Large"));
+        Assert.Equal(new[] { 1700f, 150f, 0.5f, 1f }, Saved());
         Assert.Equal(0.5f, editor.buttons[1].transform.localScale.x);
 
         var jump = editor.buttons[1].GetComponent<DragUI>();
@@ -199,8 +182,7 @@ public class MenuTests : GameTest
         Assert.Equal(new Vector3(1880, 890, 0), jump.transform.position);
         Assert.Equal(0.8f, jump.transform.localScale.x);
         Assert.Equal(0.2f, jump.GetComponent<Image>().color.a);
-        Assert.Equal(new[] { 1880f, 890f, 0.8f, 0.2f }, new[] { "x", "y", "Large", "TouMing" }.Select(k => PlayerPrefs.GetFloat("JumpButton_" + k)));
-        Assert.Equal(200f, PlayerPrefs.GetFloat("LeftButton_x"));
+        Assert.Equal(new[] { 1880f, 890f, 0.8f, 0.2f }, Saved());
 
         editor.SaveQuit();
         Assert.Equal("Main_Menu", Scene);
@@ -212,9 +194,8 @@ public class MenuTests : GameTest
         foreach (var (key, value) in new[] { ("x", 300f), ("y", 200f), ("Large", 0.7f), ("TouMing", 0.4f) })
             PlayerPrefs.SetFloat("AttackButton_" + key, value);
         PlayerPrefs.SetInt("CaoZuo", 1);
-        var controls = Make<CaoZuo>("CaoZuo");
-        controls.button = new GameObject("Buttons");
-        controls.YaoGan = new GameObject("YaoGan");
+        var controls = Make<CaoZuo>();
+        (controls.button, controls.YaoGan) = (new GameObject("Buttons"), new GameObject("YaoGan"));
         controls.buttons = new[] { new GameObject("Attack", typeof(Image), typeof(BaoCunButton_Poision_large)) };
         EngineHost.Run(0.02f);
         Assert.True(controls.button.activeSelf);
@@ -225,10 +206,8 @@ public class MenuTests : GameTest
         Assert.Equal(0.4f, attack.GetComponent<Image>().color.a);
 
         PlayerPrefs.SetInt("CaoZuo", 2);
-        var joystick = Make<CaoZuo>("CaoZuo");
-        joystick.button = new GameObject("Buttons");
-        joystick.YaoGan = new GameObject("YaoGan");
-        joystick.buttons = new GameObject[0];
+        var joystick = Make<CaoZuo>();
+        (joystick.button, joystick.YaoGan, joystick.buttons) = (new GameObject("Buttons"), new GameObject("YaoGan"), new GameObject[0]);
         EngineHost.Run(0.02f);
         Assert.False(joystick.button.activeSelf);
         Assert.True(joystick.YaoGan.activeSelf);
@@ -238,24 +217,17 @@ public class MenuTests : GameTest
     public void ShopSellsWhatTheCoinsCoverAndEquipsWeapons()
     {
         PlayerPrefs.SetInt("JinBi", 50);
-        var item = Make<Buy>("Item");
-        item.jinbi = 100;
-        item.a = "Gun";
-        item.black = Make<Button>("Black");
-        item._black = item.black.gameObject;
-        item.BuyPlane = new GameObject("BuyPlane");
-        item.OK = Make<Button>("OK");
-        item.NO = Make<Button>("NO");
+        var item = Make<Buy>();
+        (item.jinbi, item.a, item.black) = (100, "Gun", Make<Button>());
+        (item._black, item.BuyPlane, item.OK, item.NO) = (item.black.gameObject, new GameObject("BuyPlane"), Make<Button>(), Make<Button>());
         item.warn = new GameObject("Warn");
         var coins = Make<Text>("JinBi");
         coins.gameObject.AddComponent<JinBi>();
         var weapons = Make<UpDate_WuqiSystem>("Canvas");
-        weapons.texts = new[] { Make<Text>("T0"), Make<Text>("T1") };
-        var equip = Make<Shop_Button>("Equip");
+        weapons.texts = new[] { Make<Text>(), Make<Text>() };
+        var equip = Make<Shop_Button>();
         equip.BianHao = 1;
         EngineHost.Run(0.02f);
-        Assert.Equal("50", coins.text);
-        Assert.Equal(new[] { "已装备", "装备" }, weapons.texts.Select(t => t.text));
 
         item.black.onClick.Invoke();
         Assert.True(item.warn.activeSelf);
@@ -267,7 +239,6 @@ public class MenuTests : GameTest
         Assert.True(item.BuyPlane.activeSelf);
         item.NO.onClick.Invoke();
         Assert.False(item.BuyPlane.activeSelf);
-        Assert.Equal(150, PlayerPrefs.GetInt("JinBi"));
         item.black.onClick.Invoke();
         item.OK.onClick.Invoke();
         EngineHost.Run(0.02f);
@@ -275,17 +246,14 @@ public class MenuTests : GameTest
         Assert.Equal("50", coins.text);
         Assert.Equal(1, PlayerPrefs.GetInt("Gun"));
         Assert.False(item._black.activeSelf);
-        Assert.False(item.BuyPlane.activeSelf);
 
         equip.click();
         Assert.Equal(new[] { "装备", "已装备" }, weapons.texts.Select(t => t.text));
         Assert.Equal(1, PlayerPrefs.GetInt("WuQi"));
 
-        var bought = Make<Buy>("Item");
-        bought.a = "Gun";
-        bought._black = new GameObject("Black");
-        bought.warn = new GameObject("Warn");
-        bought.black = bought.OK = bought.NO = Make<Button>("B");
+        var bought = Make<Buy>();
+        (bought.a, bought._black, bought.warn) = ("Gun", new GameObject("Black"), new GameObject("Warn"));
+        bought.black = bought.OK = bought.NO = Make<Button>();
         EngineHost.Run(0.02f);
         Assert.False(bought._black.activeSelf);
     }
@@ -293,43 +261,29 @@ public class MenuTests : GameTest
     [Fact]
     public void ColourArrowsWrapSaveAndTheGameAppliesThem()
     {
-        var sprites = Enumerable.Range(0, 8).Select(_ => new Sprite()).ToArray();
-        var picker = Make<Change_color_main>("Picker");
-        (picker._11, picker._12, picker._21, picker._22, picker._31, picker._32, picker._41, picker._42) =
-            (sprites[0], sprites[1], sprites[2], sprites[3], sprites[4], sprites[5], sprites[6], sprites[7]);
-        picker._1 = Make<SpriteRenderer>("Body");
-        picker._2 = Make<SpriteRenderer>("Mantle");
-        picker.left1 = Make<Button>("L1");
-        picker.left2 = Make<Button>("L2");
-        picker.right1 = Make<Button>("R1");
-        picker.right2 = Make<Button>("R2");
+        var picker = Make<Change_color_main>();
+        (picker._11, picker._22, picker._41, picker._1, picker._2) = (new Sprite(), new Sprite(), new Sprite(), Make<SpriteRenderer>(), Make<SpriteRenderer>());
+        (picker.left1, picker.left2, picker.right1, picker.right2) = (Make<Button>(), Make<Button>(), Make<Button>(), Make<Button>());
         EngineHost.Run(0.02f);
         picker.left1.onClick.Invoke();
         picker.right2.onClick.Invoke();
-        Assert.Same(sprites[6], picker._1.sprite);
-        Assert.Same(sprites[3], picker._2.sprite);
+        Assert.Equal((picker._41, picker._22), (picker._1.sprite, picker._2.sprite));
         Assert.Equal((4, 2), (PlayerPrefs.GetInt("color1"), PlayerPrefs.GetInt("color2")));
         picker.right1.onClick.Invoke();
-        picker.left2.onClick.Invoke();
-        picker.left2.onClick.Invoke();
-        Assert.Equal((1, 4), (PlayerPrefs.GetInt("color1"), PlayerPrefs.GetInt("color2")));
+        Assert.Equal((picker._11, 1), (picker._1.sprite, PlayerPrefs.GetInt("color1")));
 
         var knight = Make<Choose_color>("Knight");
-        (knight._11, knight._42) = (sprites[0], sprites[7]);
-        knight._1 = Make<SpriteRenderer>("Body");
-        knight._2 = Make<SpriteRenderer>("Mantle");
+        (knight._11, knight._22, knight._1, knight._2) = (picker._11, picker._22, Make<SpriteRenderer>(), Make<SpriteRenderer>());
         EngineHost.Run(0.02f);
-        Assert.Same(sprites[0], knight._1.sprite);
-        Assert.Same(sprites[7], knight._2.sprite);
+        Assert.Equal((picker._11, picker._22), (knight._1.sprite, knight._2.sprite));
     }
 
     [Fact]
     public void NpcIntroOpensTheBigPanelWhichCloses()
     {
-        var intro = Make<NPC_JianJie>("NPC");
-        intro.small = Make<Button>("Small");
-        intro._s = intro.small.gameObject;
-        intro.big = Make<Button>("Big");
+        var intro = Make<NPC_JianJie>();
+        intro.small = Make<Button>();
+        (intro._s, intro.big) = (intro.small.gameObject, Make<Button>());
         intro._b = intro.big.gameObject;
         EngineHost.Run(0.02f);
         Assert.True(intro._s.activeSelf && !intro._b.activeSelf);

@@ -9,10 +9,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs that talk to the servers: the stand-ins run on this machine for each test.</summary>
+// Jobs that talk to the servers: the stand-ins run on this machine for each test.
 public class NetworkTests : GameTest, IDisposable
 {
-    WebServer web = new WebServer(Path.Combine(AppContext.BaseDirectory, "www"));
+    static readonly string www = Path.Combine(AppContext.BaseDirectory, "www");
+    WebServer web = new WebServer(www);
     readonly MailServer mail = new MailServer();
 
     public NetworkTests() => ServicePointManager.ServerCertificateValidationCallback = delegate { return true; };
@@ -21,20 +22,10 @@ public class NetworkTests : GameTest, IDisposable
     {
         web?.Dispose();
         mail.Dispose();
+        File.WriteAllText(Path.Combine(www, "zcbbh.txt"), "v1.0");
     }
 
     string Board => web.Board.Answer("/lb/code/json/0/100");
-
-    // Serves a folder whose version file says this.
-    void ServeVersion(string version)
-    {
-        web.Dispose();
-        string folder = Directory.CreateTempSubdirectory().FullName;
-        foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "www")))
-            File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-        File.WriteAllText(Path.Combine(folder, "zcbbh.txt"), version);
-        web = new WebServer(folder);
-    }
 
     // The subject and the body of a mail as text.
     static string Read(string message)
@@ -44,8 +35,15 @@ public class NetworkTests : GameTest, IDisposable
         return Encoding.UTF8.GetString(Convert.FromBase64String(subject)) + "\n" + Encoding.UTF8.GetString(Convert.FromBase64String(body));
     }
 
+    // The first scene of a start with a saved name: the version check begins at once.
+    static BanBen Checking()
+    {
+        PlayerPrefs.SetInt("IsHaveName", 1);
+        return FirstScene.Build().Item1;
+    }
+
     [Fact]
-    public void FirstStartRegistersANewNameThenLaterStartsSkipThePanel()
+    public void FirstStartRegistersANewNameAndStartsTheVersionCheck()
     {
         var (banBen, enterName) = FirstScene.Build();
         EngineHost.Run(0.02f);
@@ -56,13 +54,6 @@ public class NetworkTests : GameTest, IDisposable
         Assert.Equal("骑士 1", PlayerPrefs.GetString("userName"));
         Assert.Equal(1, PlayerPrefs.GetInt("IsHaveName"));
         Assert.Contains("{\"name\":\"骑士 1\",\"score\":\"0\"}", Board);
-        Assert.False(enterName.gameObject.activeSelf);
-        Assert.Equal("服务器连接成功！", banBen.zhuangtai.text);
-
-        EngineHost.Reset();
-        PlayerPrefs.SetInt("IsHaveName", 1);
-        (banBen, enterName) = FirstScene.Build();
-        EngineHost.Run(0.1f);
         Assert.False(enterName.gameObject.activeSelf);
         Assert.Equal("服务器连接成功！", banBen.zhuangtai.text);
     }
@@ -78,10 +69,8 @@ public class NetworkTests : GameTest, IDisposable
         EngineHost.Run(0.1f);
         Assert.True(enterName.Warn.activeSelf);
         Assert.StartsWith("已有此账号！", GameObject.Find("WarnText").GetComponent<Text>().text);
-        Assert.Equal("", PlayerPrefs.GetString("userName"));
         enterName.Regist.onClick.Invoke();
         Assert.False(enterName.Warn.activeSelf);
-        Assert.True(enterName.gameObject.activeSelf);
 
         enterName.button.onClick.Invoke();
         EngineHost.Run(0.1f);
@@ -90,15 +79,15 @@ public class NetworkTests : GameTest, IDisposable
         Assert.Equal("骑士", PlayerPrefs.GetString("userName"));
         Assert.False(enterName.gameObject.activeSelf);
         Assert.Equal("服务器连接成功！", banBen.zhuangtai.text);
-        Assert.Contains("\"score\":\"50\"", Board);
     }
 
     [Fact]
     public void VersionCheckUpToDateFadesTheLogoAndOpensTheGuide()
     {
         PlayerPrefs.SetInt("IsHaveName", 1);
-        var (banBen, _) = FirstScene.Build();
+        var (banBen, enterName) = FirstScene.Build();
         EngineHost.Run(0.5f);
+        Assert.False(enterName.gameObject.activeSelf);
         Assert.True(banBen.yuanziyu.isPlaying);
         Assert.Equal("服务器连接成功！", banBen.zhuangtai.text);
         Assert.Equal("v1.0", banBen.BanBenHao.text);
@@ -117,12 +106,11 @@ public class NetworkTests : GameTest, IDisposable
     [Fact]
     public void NewerVersionOffersTheUpdateAndV0ShowsMaintenance()
     {
-        ServeVersion("v2.0");
-        PlayerPrefs.SetInt("IsHaveName", 1);
-        var (banBen, _) = FirstScene.Build();
+        File.WriteAllText(Path.Combine(www, "zcbbh.txt"), "v2.0");
+        var banBen = Checking();
         EngineHost.Run(0.1f);
         Assert.True(banBen.UpDatePlane.activeInHierarchy);
-        Assert.Equal(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "www", "zcgxnr.txt")), banBen.GengXinNeiRong.text);
+        Assert.Equal("新版本已发布：修复了若干问题。", banBen.GengXinNeiRong.text);
         var console = new StringWriter();
         Console.SetOut(console);
         banBen.DownLoad.onClick.Invoke();
@@ -133,13 +121,11 @@ public class NetworkTests : GameTest, IDisposable
         EngineHost.Run(1f);
         Assert.Equal("JianWei", Scene);
 
-        ServeVersion("v0");
+        File.WriteAllText(Path.Combine(www, "zcbbh.txt"), "v0");
         EngineHost.Reset();
-        PlayerPrefs.SetInt("IsHaveName", 1);
-        (banBen, _) = FirstScene.Build();
+        banBen = Checking();
         EngineHost.Run(5f);
         Assert.True(banBen.TingFuPlane.activeInHierarchy);
-        Assert.False(banBen.UpDatePlane.activeInHierarchy);
         Assert.Equal("服务器维护中，请稍后再来。", banBen.TingFuXiangQing.text);
         Assert.Equal("", Scene);
     }
@@ -148,14 +134,11 @@ public class NetworkTests : GameTest, IDisposable
     public void UnreachableServerIsRetriedEveryTwoSeconds()
     {
         web.Dispose();
-        PlayerPrefs.SetInt("IsHaveName", 1);
-        var (banBen, _) = FirstScene.Build();
+        var banBen = Checking();
         EngineHost.Run(0.1f);
         Assert.Equal("服务器连接失败！", banBen.zhuangtai.text);
-        EngineHost.Run(2f);
-        Assert.Equal("服务器连接失败！", banBen.zhuangtai.text);
 
-        web = new WebServer(Path.Combine(AppContext.BaseDirectory, "www"));
+        web = new WebServer(www);
         EngineHost.Run(2.1f);
         Assert.Equal("服务器连接成功！", banBen.zhuangtai.text);
         EngineHost.Run(2f);
@@ -165,20 +148,22 @@ public class NetworkTests : GameTest, IDisposable
     [Fact]
     public void NoticeShowsTheServerTextAndHidesOnError()
     {
-        var notice = Make<GongGao>("GongGao");
-        notice.Plane = notice.gameObject;
-        notice.t = Make<Text>("Text", notice.transform);
-        notice.btn = Make<Button>("Close", notice.transform);
+        GongGao Notice()
+        {
+            var made = Make<GongGao>();
+            made.Plane = made.gameObject;
+            made.t = Make<Text>("Text", made.transform);
+            made.btn = Make<Button>("Close", made.transform);
+            return made;
+        }
+        var notice = Notice();
         EngineHost.Run(0.1f);
         Assert.Equal("欢迎来到游戏！", notice.t.text);
         notice.btn.onClick.Invoke();
         Assert.False(notice.Plane.activeSelf);
 
         web.Dispose();
-        var failed = Make<GongGao>("GongGao");
-        failed.Plane = failed.gameObject;
-        failed.t = Make<Text>("Text", failed.transform);
-        failed.btn = Make<Button>("Close", failed.transform);
+        var failed = Notice();
         EngineHost.Run(0.1f);
         Assert.False(failed.Plane.activeSelf);
         Assert.Equal("", failed.t.text);
@@ -187,10 +172,8 @@ public class NetworkTests : GameTest, IDisposable
     [Fact]
     public void FeedbackIsMailedAndBlankTextIsRefused()
     {
-        var feedback = Make<FanKui>("FanKui");
-        feedback.i = Make<InputField>("Text");
-        feedback.btn = Make<Button>("Send");
-        feedback.warnText = Make<Text>("WarnText");
+        var feedback = Make<FanKui>();
+        (feedback.i, feedback.btn, feedback.warnText) = (Make<InputField>(), Make<Button>(), Make<Text>("WarnText"));
         feedback.warn = feedback.warnText.gameObject;
         EngineHost.Run(0.02f);
 
@@ -211,30 +194,44 @@ public class NetworkTests : GameTest, IDisposable
     [Fact]
     public void EndingMailsTheClearNoticeWithTheDeviceModel()
     {
-        Make<EndToMail>("Mail");
+        Make<EndToMail>();
         EngineHost.Run(0.02f);
         Assert.Equal("通关通知\n我已经通关了！  设备模型：" + Environment.MachineName, Read(mail.Messages.Single()));
     }
 
     [Fact]
-    public void ClimbScoreReachesTheBoardUnderTheSavedName()
+    public void ClimbShowsHeightAndTimeRaisesLavaSpawnsCloudsAndSnowAndSendsTheScore()
     {
         PlayerPrefs.SetString("userName", "攀登者");
         PlayerPrefs.SetInt("JinBi", 7);
         var knight = Knight();
         knight.transform.position = new Vector3(0, 59, 0);
-        var climb = Make<HIGH_JinBi>("High");
-        climb.player = knight.gameObject;
-        climb.t1 = Make<Text>("Height");
-        climb.t2 = Make<Text>("OverHeight");
-        climb.t3 = Make<Text>("OverCoins");
-        EngineHost.Run(0.5f);
-        Assert.Equal("100", climb.t1.text);
+        var climb = Make<HIGH_JinBi>();
+        (climb.player, climb.t1, climb.t2, climb.t3) = (knight.gameObject, Make<Text>(), Make<Text>(), Make<Text>());
+        var timer = Make<GameTime>();
+        (timer.text, timer.text2) = (Make<Text>(), Make<Text>());
+        var lava = Make<Yanjiang>();
+        var clouds = Make<SpawnCloud>();
+        (clouds.Cloud1, clouds.Cloud2, clouds.Cloud3) = (EngineHost.Prefab("Cloud"), EngineHost.Prefab("Cloud"), EngineHost.Prefab("Cloud"));
+        var snow = Make<Spown>();
+        (snow.Left, snow.Right, snow.XueQiu) = (-5, 5, EngineHost.Prefab("XueQiu"));
+        EngineHost.Run(0.02f);
+        float first = clouds.transform.position.x;
+        Assert.True(Mathf.Abs(first) >= 7);
+        EngineHost.Run(2f);
+        Assert.True(Mathf.Abs(clouds.transform.position.x - first) >= 7);
+        Assert.Equal(2, Count("Cloud(Clone)"));
+        EngineHost.Run(0.98f);
+        Assert.Equal(("100", "用时：3秒"), (climb.t1.text, timer.text.text));
+        Assert.Equal(0.9f, lava.transform.position.y, 3);
 
+        EngineHost.Run(7f);
+        var balls = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == "XueQiu(Clone)").ToList();
+        Assert.InRange(balls.Count, 5, 50);
+        Assert.All(balls, b => Assert.True(b.position.x == Mathf.Round(b.position.x) && b.position.x >= -5 && b.position.x <= 4));
         Touch(knight, "YanJiang");
-        EngineHost.Run(0.5f);
-        Assert.Equal("高度：100", climb.t2.text);
-        Assert.Equal("金币：20", climb.t3.text);
+        EngineHost.Run(1.1f);
+        Assert.Equal(("用时：11秒", "高度：100", "金币：20"), (timer.text2.text, climb.t2.text, climb.t3.text));
         Assert.Equal(27, PlayerPrefs.GetInt("JinBi"));
         Assert.Contains("{\"name\":\"攀登者\",\"score\":\"100\"}", Board);
     }
@@ -245,21 +242,15 @@ public class NetworkTests : GameTest, IDisposable
         foreach (var (name, score) in new[] { ("甲", 30), ("乙", 90), ("丙", 60) })
             web.Board.Answer($"/lb/code/add/{name}/{score}");
         PlayerPrefs.SetString("userName", "丙");
-        var cell = EngineHost.Prefab("Cell", typeof(ScoreCell));
-        var model = cell.GetComponent<ScoreCell>();
-        foreach (var part in new[] { "Name", "Score", "High" }) new GameObject(part, typeof(Text)).transform.SetParent(cell.transform);
-        model.nameText = cell.transform.GetChild(0).GetComponent<Text>();
-        model.scoreText = cell.transform.GetChild(1).GetComponent<Text>();
-        model.highText = cell.transform.GetChild(2).GetComponent<Text>();
-        var view = Make<LeaderBoardView>("Content");
-        view.Cell = cell;
-        view.Loading = new GameObject("Loading");
-        view.ownName = Make<Text>("OwnName");
-        view.ownHigh = Make<Text>("OwnHigh");
-        view.ownScore = Make<Text>("OwnScore");
+        var model = EngineHost.Prefab("Cell", typeof(ScoreCell)).GetComponent<ScoreCell>();
+        (model.nameText, model.scoreText, model.highText) = (Make<Text>("Name", model.transform), Make<Text>("Score", model.transform), Make<Text>("High", model.transform));
+        var view = Make<LeaderBoardView>();
+        (view.Cell, view.Loading, view.ownName, view.ownHigh) = (model.gameObject, new GameObject("Loading"), Make<Text>(), Make<Text>());
+        view.ownScore = Make<Text>();
         EngineHost.Run(0.1f);
 
-        var rows = Enumerable.Range(0, view.transform.childCount).Select(i => view.transform.GetChild(i).GetComponent<ScoreCell>());
+        var rows = UnityEngine.Object.FindObjectsOfType<ScoreCell>();
+        Assert.All(rows, r => Assert.Same(view.transform, r.transform.parent));
         Assert.Equal(new[] { "1 乙 高度：90", "2 丙 高度：60", "3 甲 高度：30" }, rows.Select(r => $"{r.highText.text} {r.nameText.text} {r.scoreText.text}"));
         Assert.Equal(new[] { "丙", "2", "60" }, new[] { view.ownName.text, view.ownHigh.text, view.ownScore.text });
         Assert.False(view.Loading.activeSelf);

@@ -24,7 +24,7 @@ namespace UnityEngine
         static readonly List<(Object obj, double due)> doomed = new List<(Object, double)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int frame;
-        static double now => frame * (double)Time.deltaTime;
+        static double now => frame * 0.02;
 
         /// <summary>The keys that the host holds down, read by Input.GetKey.</summary>
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
