@@ -16,7 +16,8 @@ public class NetworkTests : GameTest, IDisposable
     WebServer web = new WebServer(www);
     readonly MailServer mail = new MailServer();
 
-    public NetworkTests() => ServicePointManager.ServerCertificateValidationCallback = delegate { return true; };
+    public NetworkTests() => ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
+        certificate.GetCertHashString() == mail.Certificate.Thumbprint;
 
     public void Dispose()
     {

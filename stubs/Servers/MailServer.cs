@@ -13,7 +13,7 @@ namespace Servers
     public sealed class MailServer : IDisposable
     {
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
-        readonly X509Certificate2 certificate;
+        public readonly X509Certificate2 Certificate;
         public readonly List<string> Messages = new List<string>();
 
         public MailServer()
@@ -21,7 +21,7 @@ namespace Servers
             using var key = RSA.Create(2048);
             var request = new CertificateRequest("CN=smtp.qq.com", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
             using var made = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1));
-            certificate = X509CertificateLoader.LoadPkcs12(made.Export(X509ContentType.Pfx), null);
+            Certificate = X509CertificateLoader.LoadPkcs12(made.Export(X509ContentType.Pfx), null);
             listener.Start();
             Task.Run(Accept);
         }
@@ -61,7 +61,7 @@ namespace Servers
                     {
                         writer.WriteLine("220 Ready to start TLS");
                         var tls = new SslStream(stream);
-                        tls.AuthenticateAsServer(certificate);
+                        tls.AuthenticateAsServer(Certificate);
                         stream = tls;
                         reader = new StreamReader(tls);
                         writer = new StreamWriter(tls) { AutoFlush = true, NewLine = "\r\n" };

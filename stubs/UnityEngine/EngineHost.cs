@@ -40,7 +40,6 @@ namespace UnityEngine
         {
             objects.Clear(); routines.Clear(); timers.Clear(); doomed.Clear(); Keys.Clear();
             frame = sceneGen = 0;
-            Time.time = 0;
             SceneManagement.SceneManager.active = "";
             PlayerPrefs.DeleteAll();
         }
@@ -54,7 +53,6 @@ namespace UnityEngine
         static void Frame()
         {
             frame++;
-            Time.time = (float)now;
             var live = new List<MonoBehaviour>();
             foreach (var o in objects.ToArray())
                 if (o.inScene && o.activeInHierarchy)

@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 0.02f;
-        public static float time { get; internal set; }
     }
 
     public enum KeyCode { A, D, W }
