@@ -1,7 +1,6 @@
 // Stand-in for the mail server smtp.qq.com, not that server: on 127.0.0.1:25 it offers STARTTLS
 // with a self-signed certificate that it makes at start, takes MAIL, RCPT and DATA, and keeps and
 // prints each message that it gets.
-using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Cryptography;
@@ -10,85 +9,64 @@ using System.Text;
 
 namespace Servers
 {
-    public sealed class MailServer : IDisposable
+    public sealed class MailServer : LoopbackServer
     {
-        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
         public readonly X509Certificate2 Certificate;
         public readonly List<string> Messages = new List<string>();
 
-        public MailServer()
+        public MailServer() : base(25)
         {
             using var key = RSA.Create(2048);
             var request = new CertificateRequest("CN=smtp.qq.com", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
             using var made = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1));
             Certificate = X509CertificateLoader.LoadPkcs12(made.Export(X509ContentType.Pfx), null);
-            listener.Start();
-            Task.Run(Accept);
+            Start();
         }
 
-        async Task Accept()
+        protected override void Serve(NetworkStream network)
         {
-            try
+            Stream stream = network;
+            var reader = new StreamReader(stream);
+            var writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\r\n" };
+            writer.WriteLine("220 smtp.qq.com ESMTP");
+            string line;
+            while ((line = reader.ReadLine()) != null)
             {
-                while (true)
+                string verb = line.Split(' ')[0].ToUpperInvariant();
+                if (verb == "EHLO")
                 {
-                    var client = await listener.AcceptTcpClientAsync();
-                    _ = Task.Run(() => Serve(client));
+                    writer.WriteLine("250-smtp.qq.com");
+                    writer.WriteLine("250 STARTTLS");
                 }
-            }
-            catch (ObjectDisposedException) { }
-            catch (SocketException) { }
-        }
-
-        void Serve(TcpClient client)
-        {
-            using (client)
-            {
-                Stream stream = client.GetStream();
-                var reader = new StreamReader(stream);
-                var writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\r\n" };
-                writer.WriteLine("220 smtp.qq.com ESMTP");
-                string line;
-                while ((line = reader.ReadLine()) != null)
+                else if (verb == "STARTTLS")
                 {
-                    string verb = line.Split(' ')[0].ToUpperInvariant();
-                    if (verb == "EHLO")
-                    {
-                        writer.WriteLine("250-smtp.qq.com");
-                        writer.WriteLine("250 STARTTLS");
-                    }
-                    else if (verb == "STARTTLS")
-                    {
-                        writer.WriteLine("220 Ready to start TLS");
-                        var tls = new SslStream(stream);
-                        tls.AuthenticateAsServer(Certificate);
-                        stream = tls;
-                        reader = new StreamReader(tls);
-                        writer = new StreamWriter(tls) { AutoFlush = true, NewLine = "\r\n" };
-                    }
-                    else if (verb == "DATA")
-                    {
-                        writer.WriteLine("354 End data with <CR><LF>.<CR><LF>");
-                        var message = new StringBuilder();
-                        while ((line = reader.ReadLine()) != null && line != ".")
-                            message.AppendLine(line.StartsWith("..") ? line.Substring(1) : line);
-                        lock (Messages) Messages.Add(message.ToString());
-                        Console.WriteLine(message);
-                        writer.WriteLine("250 OK: kept");
-                    }
-                    else if (verb == "QUIT")
-                    {
-                        writer.WriteLine("221 Bye");
-                        break;
-                    }
-                    else
-                    {
-                        writer.WriteLine("250 OK");
-                    }
+                    writer.WriteLine("220 Ready to start TLS");
+                    var tls = new SslStream(stream);
+                    tls.AuthenticateAsServer(Certificate);
+                    stream = tls;
+                    reader = new StreamReader(tls);
+                    writer = new StreamWriter(tls) { AutoFlush = true, NewLine = "\r\n" };
+                }
+                else if (verb == "DATA")
+                {
+                    writer.WriteLine("354 End data with <CR><LF>.<CR><LF>");
+                    var message = new StringBuilder();
+                    while ((line = reader.ReadLine()) != null && line != ".")
+                        message.AppendLine(line.StartsWith("..") ? line.Substring(1) : line);
+                    lock (Messages) Messages.Add(message.ToString());
+                    Console.WriteLine(message);
+                    writer.WriteLine("250 OK: kept");
+                }
+                else if (verb == "QUIT")
+                {
+                    writer.WriteLine("221 Bye");
+                    break;
+                }
+                else
+                {
+                    writer.WriteLine("250 OK");
                 }
             }
         }
-
-        public void Dispose() => listener.Stop();
     }
 }
