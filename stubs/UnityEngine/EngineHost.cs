@@ -24,7 +24,9 @@ namespace UnityEngine
         static readonly List<(Object obj, double due)> doomed = new List<(Object, double)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int frame;
+        // Game time: frames of Time.deltaTime, counted in double so that long runs don't drift.
         static double now => frame * 0.02;
+        static bool Due(double at) => at <= now + 1e-6;
 
         /// <summary>The keys that the host holds down, read by Input.GetKey.</summary>
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
@@ -63,16 +65,16 @@ namespace UnityEngine
             foreach (var b in live) if (!b.destroyed) Call(b, "FixedUpdate");
             foreach (var b in live) if (!b.destroyed) Call(b, "Update");
             foreach (var t in timers.ToArray())
-                if (t.due <= now + 1e-6)
+                if (Due(t.due))
                 {
                     timers.Remove(t);
                     if (!t.owner.destroyed) Call(t.owner, t.method);
                 }
             foreach (var r in routines.ToArray())
-                if (routines.Contains(r) && (r.wait != null ? r.wait.isDone : r.due <= now + 1e-6))
+                if (routines.Contains(r) && (r.wait != null ? r.wait.isDone : Due(r.due)))
                     if (r.owner.destroyed || !Step(r)) routines.Remove(r);
             foreach (var d in doomed.ToArray())
-                if (d.due <= now + 1e-6) { doomed.Remove(d); Kill(d.obj); }
+                if (Due(d.due)) { doomed.Remove(d); Kill(d.obj); }
             foreach (var o in objects.ToArray())
                 if (o.scene < sceneGen && o.inScene && o.transform.parent == null) Kill(o);
         }
