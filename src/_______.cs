@@ -79,8 +79,8 @@ public class 传送门加载存档 : MonoBehaviour {
         {
             if (PlayerPrefs.GetInt("Winter") != 0)
             {
-                // Winter loads the saved stage itself, unlike spring's +1.
-                SceneManager.LoadScene("winter_" + (PlayerPrefs.GetInt("Winter")).ToString());
+                // Winter, like spring, loads the stage after the saved value, so winter_N+1.
+                SceneManager.LoadScene("winter_" + (PlayerPrefs.GetInt("Winter") + 1).ToString());
             }
             else
             {

@@ -311,6 +311,10 @@ public class LevelTests : GameTest
         Touch(World("winter"), "Player");
         EngineHost.Run(1f);
         Assert.Equal(("winter_1", 1), (Scene, PlayerPrefs.GetInt("Winter")));
+        PlayerPrefs.SetInt("Winter", 6);
+        Touch(World("winter"), "Player");
+        EngineHost.Run(1f);
+        Assert.Equal("winter_7", Scene);
         PlayerPrefs.SetInt("Spring", 4);
         var spring = World("spring");
         EngineHost.Run(0.02f);
