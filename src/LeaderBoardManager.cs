@@ -20,12 +20,11 @@ public class LeaderBoardManager : MonoBehaviour
     /// <param name="callBack">回调函数</param>
     public static IEnumerator GetHighScore(UnityEngine.Events.UnityAction<List<userData>> callBack)
     {
-        // Entries from every page build up in this one list, so each callback receives every entry
-        // fetched so far.
-        List<userData> ldTemp = new List<userData>();
         //临时用来获取从第几名到第几名
         for (int index = 0; index < 10; index++)
         {
+            // Each page gets a fresh list, so each callback receives that page's entries alone.
+            List<userData> ldTemp = new List<userData>();
             // The page index is stored so LeaderBoardView can turn list positions into ranks.
             PlayerPrefs.SetInt("score_a", index);
             // Ten pages of 100 entries each. For example, index 2 requests entries 200 to 300.

@@ -240,9 +240,9 @@ public class NetworkTests : GameTest, IDisposable
     [Fact]
     public void LeaderboardListsEveryEntryRankedWithThePlayersOwnRow()
     {
-        foreach (var (name, score) in new[] { ("甲", 30), ("乙", 90), ("丙", 60) })
-            web.Board.Answer($"/lb/code/add/{name}/{score}");
-        PlayerPrefs.SetString("userName", "丙");
+        for (int i = 149; i >= 0; i--)
+            web.Board.Answer($"/lb/code/add/攀{i}/{1000 - i}");
+        PlayerPrefs.SetString("userName", "攀120");
         var model = EngineHost.Prefab("Cell", typeof(ScoreCell)).GetComponent<ScoreCell>();
         (model.nameText, model.scoreText, model.highText) = (Make<Text>("Name", model.transform), Make<Text>("Score", model.transform), Make<Text>("High", model.transform));
         var view = Make<LeaderBoardView>();
@@ -252,8 +252,8 @@ public class NetworkTests : GameTest, IDisposable
 
         var rows = UnityEngine.Object.FindObjectsOfType<ScoreCell>();
         Assert.All(rows, r => Assert.Same(view.transform, r.transform.parent));
-        Assert.Equal(new[] { "1 乙 高度：90", "2 丙 高度：60", "3 甲 高度：30" }, rows.Select(r => $"{r.highText.text} {r.nameText.text} {r.scoreText.text}"));
-        Assert.Equal(new[] { "丙", "2", "60" }, new[] { view.ownName.text, view.ownHigh.text, view.ownScore.text });
+        Assert.Equal(Enumerable.Range(0, 150).Select(i => $"{i + 1} 攀{i} 高度：{1000 - i}"), rows.Select(r => $"{r.highText.text} {r.nameText.text} {r.scoreText.text}"));
+        Assert.Equal(new[] { "攀120", "121", "880" }, new[] { view.ownName.text, view.ownHigh.text, view.ownScore.text });
         Assert.False(view.Loading.activeSelf);
     }
 }
