@@ -27,7 +27,7 @@ public class EnterName : MonoBehaviour
     i.text = "用户" + Random.Range(1, 10000);
     button.onClick.AddListener(delegate ()
     {
-      if (i != null)
+      if (i.text.Trim() != "")
       {
         StartCoroutine(LeaderBoardManager.GetHighScore(GetHighScoreCallBack));
       }

@@ -12,6 +12,7 @@ public class 传送门加载存档 : MonoBehaviour {
         {
             // Destroys only this script, not the portal object.
             Destroy(this);
+            return;
         }
         // Spring saved at 10 counts as cleared: the chest spawns once, later visits remove the
         // portal.
@@ -70,8 +71,8 @@ public class 传送门加载存档 : MonoBehaviour {
             }
             else
             {
-                // No save yet: record stage 1 before loading it.
-                PlayerPrefs.SetInt("Spring", 1);
+                // No save yet: no stage is cleared, so 0 is saved before loading stage 1.
+                PlayerPrefs.SetInt("Spring", 0);
                 SceneManager.LoadScene("spring_1");
             }
         }
@@ -84,7 +85,7 @@ public class 传送门加载存档 : MonoBehaviour {
             }
             else
             {
-                PlayerPrefs.SetInt("Winter", 1);
+                PlayerPrefs.SetInt("Winter", 0);
                 SceneManager.LoadScene("winter_1");
             }
         }

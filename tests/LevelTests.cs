@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Object = UnityEngine.Object;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -310,7 +308,7 @@ public class LevelTests : GameTest
         }
         Touch(World("winter"), "Player");
         EngineHost.Run(1f);
-        Assert.Equal(("winter_1", 1), (Scene, PlayerPrefs.GetInt("Winter")));
+        Assert.Equal(("winter_1", 0), (Scene, PlayerPrefs.GetInt("Winter")));
         PlayerPrefs.SetInt("Winter", 6);
         Touch(World("winter"), "Player");
         EngineHost.Run(1f);
@@ -336,9 +334,10 @@ public class LevelTests : GameTest
         EngineHost.Run(0.02f);
         Assert.Equal(1, Count("BaoXiang(Clone)"));
         var later = World("spring");
+        World("spring").use = false;
         EngineHost.Run(0.04f);
         Assert.True(later == null);
-        Assert.Equal(1, Count("BaoXiang(Clone)"));
+        Assert.Equal((1, 2), (Count("BaoXiang(Clone)"), Count("传送门加载存档")));
     }
 
     [Fact]

@@ -49,6 +49,9 @@ public class NetworkTests : GameTest, IDisposable
         var (banBen, enterName) = FirstScene.Build();
         EngineHost.Run(0.02f);
         Assert.Matches("^用户[0-9]+$", enterName.i.text);
+        enterName.i.text = " ";
+        enterName.button.onClick.Invoke();
+        Assert.True(enterName.Warn.activeSelf);
         enterName.i.text = "骑士 1";
         enterName.button.onClick.Invoke();
         EngineHost.Run(0.1f);
