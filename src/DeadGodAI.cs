@@ -35,12 +35,12 @@ public class DeadGodAI : MonoBehaviour
             if (youbian == true)
             {
                 youbian = false;
-                Obj.transform.eulerAngles = new Vector3(transform.rotation.x, 180, transform.rotation.z);
+                Obj.transform.eulerAngles = new Vector3(transform.eulerAngles.x, 180, transform.eulerAngles.z);
             }
             else
             {
                 youbian = true;
-                Obj.transform.eulerAngles = new Vector3(transform.rotation.x, 0, transform.rotation.z);
+                Obj.transform.eulerAngles = new Vector3(transform.eulerAngles.x, 0, transform.eulerAngles.z);
             }
             // The integer Range gives 9, 10 or 11 seconds between turns.
             yield return new WaitForSeconds(Random.Range(9, 12));

@@ -21,7 +21,7 @@ public class EndToMail : MonoBehaviour
         mail.To.Add(str1);
         mail.Subject = "通关通知";
         mail.Body = "我已经通关了！  设备模型：" + SystemInfo.deviceModel;
-        SmtpClient smtpClient = new SmtpClient("smtp.qq.com");
+        using SmtpClient smtpClient = new SmtpClient("smtp.qq.com");
         smtpClient.Port = 25;
         smtpClient.Credentials = new NetworkCredential("game.mail@mail.example", "YOUR_SMTP_AUTH_CODE");
         smtpClient.EnableSsl = true;

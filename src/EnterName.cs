@@ -86,7 +86,7 @@ public class EnterName : MonoBehaviour
   }
   public IEnumerator CreateNewHighScore()
   {
-    UnityWebRequest www = new UnityWebRequest("http://dreamlo.com/lb/YOUR_DREAMLO_PRIVATE_CODE/add/" + UnityWebRequest.EscapeURL(i.text) + "/" + 0);
+    using UnityWebRequest www = new UnityWebRequest("http://dreamlo.com/lb/YOUR_DREAMLO_PRIVATE_CODE/add/" + UnityWebRequest.EscapeURL(i.text) + "/" + 0);
     yield return www.SendWebRequest();
 
     if (www.isHttpError || www.isNetworkError)

@@ -29,7 +29,7 @@ public class FanKui : MonoBehaviour
             mail.To.Add("game.mail@mail.example");
             mail.Subject = "意见反馈";
             mail.Body = i.text;
-            SmtpClient smtpClient = new SmtpClient("smtp.qq.com");
+            using SmtpClient smtpClient = new SmtpClient("smtp.qq.com");
             smtpClient.Port = 25;
             smtpClient.Credentials = new NetworkCredential("game.mail@mail.example", "YOUR_SMTP_AUTH_CODE");
             smtpClient.EnableSsl = true;
@@ -41,6 +41,9 @@ public class FanKui : MonoBehaviour
         }
         catch (Exception)
         {
+          warn.SetActive(true);
+          warnText.text = "反馈失败!";
+          Invoke("AAA", 1);
         }
       }
       else

@@ -28,7 +28,7 @@ public class LeaderBoardManager : MonoBehaviour
             // The page index is stored so LeaderBoardView can turn list positions into ranks.
             PlayerPrefs.SetInt("score_a", index);
             // Ten pages of 100 entries each. For example, index 2 requests entries 200 to 300.
-            UnityWebRequest www = UnityWebRequest.Get(WEB_URL + PUBLIC_KEY + "/json/" + (index * 100) + "/" + ((index + 1) * 100));
+            using UnityWebRequest www = UnityWebRequest.Get(WEB_URL + PUBLIC_KEY + "/json/" + (index * 100) + "/" + ((index + 1) * 100));
             yield return www.SendWebRequest();
             if (www.isHttpError || www.isNetworkError)
             {
@@ -66,7 +66,7 @@ public class LeaderBoardManager : MonoBehaviour
     public static IEnumerator CreateNewHighScore(string userName, int score)
     {
         // The name is URL-escaped so spaces or slashes cannot split the request path.
-        UnityWebRequest www = new UnityWebRequest(WEB_URL + PRIVATE_KEY + "/add/" + UnityWebRequest.EscapeURL(userName) + "/" + score);
+        using UnityWebRequest www = new UnityWebRequest(WEB_URL + PRIVATE_KEY + "/add/" + UnityWebRequest.EscapeURL(userName) + "/" + score);
         yield return www.SendWebRequest();
         if (www.isHttpError || www.isNetworkError)
         {

@@ -53,7 +53,7 @@ public class SheZhi : MonoBehaviour
             else
             {
                 PlayerPrefs.SetInt("CaoZuo", 2);
-                t1.isOn = false;
+                t2.isOn = true;
             }
             yield return new WaitForSeconds(0.2f);
         }

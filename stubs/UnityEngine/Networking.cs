@@ -30,7 +30,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(10) };
         readonly string url;
@@ -40,6 +40,9 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
         public UnityWebRequest(string url) { this.url = url; }
+
+        // The answer is held as text, so nothing is left to release.
+        public void Dispose() { }
 
         public static UnityWebRequest Get(string url) => new UnityWebRequest(url);
 
