@@ -12,6 +12,7 @@ public class EnterName : MonoBehaviour
 
   public Button Login;
   public Button Regist;
+  bool found;
 
   // Use this for initialization
   void Start()
@@ -29,6 +30,7 @@ public class EnterName : MonoBehaviour
     {
       if (i.text.Trim() != "")
       {
+        found = false;
         StartCoroutine(LeaderBoardManager.GetHighScore(GetHighScoreCallBack));
       }
       else
@@ -64,7 +66,6 @@ public class EnterName : MonoBehaviour
   }
   public void GetHighScoreCallBack(List<userData> save)
   {
-    bool found = false;
     foreach (userData d in save)
     {
       if (d.userName == i.text)

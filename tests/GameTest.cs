@@ -30,7 +30,7 @@ public abstract class GameTest
         target.gameObject.SendMessage(message, other.GetComponent<Collider2D>() ?? other.AddComponent<Collider2D>());
     }
 
-    protected static int Count(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+    protected static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 
     // The knight as a level holds it: legs, a sword (weapon 0), a gun firing three bullets 0.1 s apart
     // (weapon 1), OverPlane, and the Canvas with Health_Canvas.

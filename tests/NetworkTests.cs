@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs that talk to the servers: the stand-ins run on this machine for each test.
+// Jobs that talk to the servers, whose stand-ins run for each test.
 public class NetworkTests : GameTest, IDisposable
 {
     static readonly string www = Path.Combine(AppContext.BaseDirectory, "www");
@@ -36,7 +36,7 @@ public class NetworkTests : GameTest, IDisposable
         return Encoding.UTF8.GetString(Convert.FromBase64String(subject)) + "\n" + Encoding.UTF8.GetString(Convert.FromBase64String(body));
     }
 
-    // The first scene of a start with a saved name: the version check begins at once.
+    // A start with a saved name: the version check begins at once.
     static BanBen Checking()
     {
         PlayerPrefs.SetInt("IsHaveName", 1);
@@ -66,12 +66,13 @@ public class NetworkTests : GameTest, IDisposable
     public void ANameOnTheBoardAsksToLogInOrRegister()
     {
         web.Board.Answer("/lb/code/add/骑士/50");
+        for (int n = 0; n < 100; n++) web.Board.Answer($"/lb/code/add/{n}/0");
         var (banBen, enterName) = FirstScene.Build();
         EngineHost.Run(0.02f);
         enterName.i.text = "骑士";
         enterName.button.onClick.Invoke();
         EngineHost.Run(0.1f);
-        Assert.True(enterName.Warn.activeSelf);
+        Assert.True(enterName.Warn.activeInHierarchy);
         Assert.StartsWith("已有此账号！", GameObject.Find("WarnText").GetComponent<Text>().text);
         enterName.Regist.onClick.Invoke();
         Assert.False(enterName.Warn.activeSelf);
