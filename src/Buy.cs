@@ -47,12 +47,12 @@ public class Buy : MonoBehaviour
             else
             {
                 warn.SetActive(true);
-                Invoke("AAA", 1);
+                Invoke("CloseWarn", 1);
             }
         });
     }
 
-    void AAA()
+    void CloseWarn()
     {
         warn.SetActive(false);
     }

@@ -28,29 +28,29 @@ public class Change_color_main : MonoBehaviour
         left1.onClick.AddListener(delegate ()
         {
             Turn1--;
-            AAA();
+            UpdateColor();
         });
         left2.onClick.AddListener(delegate ()
         {
             Turn2--;
-            AAA();
+            UpdateColor();
         });
         right1.onClick.AddListener(delegate ()
         {
             Turn1++;
-            AAA();
+            UpdateColor();
         });
         right2.onClick.AddListener(delegate ()
         {
             Turn2++;
-            AAA();
+            UpdateColor();
         });
     }
     /// <summary>
     /// Both indices wrap within 1 to 4, so stepping left from 1 gives 4 and stepping right from 4
     /// gives 1. The results are saved to color1 and color2, which Choose_color reads.
     /// </summary>
-    void AAA()
+    void UpdateColor()
     {
         if (Turn2 <= 0)
         {

@@ -24,7 +24,7 @@ public class DuiHuanMa : MonoBehaviour
     coinText.text = reward.ToString();
     Invoke("Over", 3);
   }
-  void AAA()
+  void CloseWarn()
   {
     warn.SetActive(false);
   }
@@ -46,7 +46,7 @@ public class DuiHuanMa : MonoBehaviour
       else
       {
         warn.SetActive(true);
-        Invoke("AAA", 1);
+        Invoke("CloseWarn", 1);
       }
     }
     if (i.text == "20060225")
@@ -61,7 +61,7 @@ public class DuiHuanMa : MonoBehaviour
       else
       {
         warn.SetActive(true);
-        Invoke("AAA", 1);
+        Invoke("CloseWarn", 1);
 
       }
     }
@@ -77,7 +77,7 @@ public class DuiHuanMa : MonoBehaviour
       else
       {
         warn.SetActive(true);
-        Invoke("AAA", 1);
+        Invoke("CloseWarn", 1);
       }
     }
     if (i.text == "813")
@@ -92,7 +92,7 @@ public class DuiHuanMa : MonoBehaviour
       else
       {
         warn.SetActive(true);
-        Invoke("AAA", 1);
+        Invoke("CloseWarn", 1);
       }
     }
   }

@@ -36,25 +36,25 @@ public class FanKui : MonoBehaviour
             smtpClient.Send(mail);
             warn.SetActive(true);
             warnText.text = "反馈成功!";
-            Invoke("AAA", 1);
+            Invoke("CloseWarn", 1);
           }
         }
         catch (Exception)
         {
           warn.SetActive(true);
           warnText.text = "反馈失败!";
-          Invoke("AAA", 1);
+          Invoke("CloseWarn", 1);
         }
       }
       else
       {
         warn.SetActive(true);
         warnText.text = "内容不合法!";
-        Invoke("AAA", 1);
+        Invoke("CloseWarn", 1);
       }
     });
   }
-  void AAA()
+  void CloseWarn()
   {
     warn.SetActive(false);
   }

@@ -20,15 +20,15 @@ public class JiNianBei_video : MonoBehaviour
       _flag = true;
       videoObject.SetActive(true);
       videoObject.transform.position = new Vector3(960, 540, 0);
-      Invoke("AAA", 0.2f);
+      Invoke("PlayVideo", 0.2f);
     }
   }
-  void AAA()
+  void PlayVideo()
   {
     videoPlayer.Play();
-    Invoke("BBB", 4.2f);
+    Invoke("BackToChooseScene", 4.2f);
   }
-  void BBB()
+  void BackToChooseScene()
   {
     SceneManager.LoadScene("Choose_Scene");
   }

@@ -19,7 +19,7 @@ public class 传送门 : MonoBehaviour
         if (b.tag == "Player")
         {
             // The one-second delay runs before progress is saved and the loading scene opens.
-            Invoke("AAA", 1f);
+            Invoke("SaveAndLoad", 1f);
         }
 
     }
@@ -30,7 +30,7 @@ public class 传送门 : MonoBehaviour
     /// bianhao must have more than 7 characters, and everything from index 7 on must parse as a
     /// number. For example, a suffix of "5" stores 4 as the saved level.
     /// </summary>
-    void AAA()
+    void SaveAndLoad()
     {
         if (存储)
         {

@@ -56,11 +56,11 @@ public class 传送门加载存档 : MonoBehaviour {
         {
             
             // Load is delayed one second; repeated touches queue more calls.
-            Invoke("AAA", 1f);
+            Invoke("LoadSavedStage", 1f);
         }
 
     }
-    private void AAA()
+    private void LoadSavedStage()
     {
         if (GuanQia == "spring")
         {
