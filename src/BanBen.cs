@@ -10,18 +10,18 @@ public class BanBen : MonoBehaviour
     public Text Test;
     public Image back;
     public Animation yuanziyu;
-    private float xx = 1;
+    private float alpha = 1;
     private bool shunjian = false;
     void Update()
     {
         //渐渐消失
         if (shunjian == true)
         {
-            if (xx > 0)
+            if (alpha > 0)
             {
                 // Alpha falls by half per second, so the fade from 1 to 0 takes about 2 seconds.
-                xx -= Time.deltaTime / 2;
-                back.GetComponent<Image>().color = new Color(255, 255, 255, xx);
+                alpha -= Time.deltaTime / 2;
+                back.GetComponent<Image>().color = new Color(255, 255, 255, alpha);
             }
             else
             {
@@ -77,7 +77,7 @@ public class BanBen : MonoBehaviour
         yield return w3;
 
         // Application.version must parse as a float for this comparison.
-        float a = float.Parse(Application.version);
+        float appVersion = float.Parse(Application.version);
         if (w.isDone && w.error == null)
         {
             string shuzi = w.text;
@@ -86,19 +86,19 @@ public class BanBen : MonoBehaviour
             {
                 shuzi2 += shuzi[i].ToString();
             }
-            float www = float.Parse(shuzi2);
+            float serverVersion = float.Parse(shuzi2);
             zhuangtai.text = "服务器连接成功！";
             BanBenHao.text = w.text;
 
 
 
-            if (www == 0)
+            if (serverVersion == 0)
             {
                 TingFuPlane.SetActive(true);
                 TingFuXiangQing.text = w3.text;
                 yield break;
             }
-            if (a < www)
+            if (appVersion < serverVersion)
             {
                 UpDatePlane.SetActive(true);
                 GengXinNeiRong.text = w2.text;

@@ -8,7 +8,7 @@ public class BaoXiang : MonoBehaviour
     int shuliang;
     public int Min;
     public int Max;
-    bool pp;
+    bool opened;
     void Start()
     {
         Plane = GameObject.Find("Plane");
@@ -17,11 +17,11 @@ public class BaoXiang : MonoBehaviour
     void OnTriggerEnter2D(Collider2D b)
     {
         //如果Tag是Player，删除自己
-        if (b.tag == "Player" && !pp)
+        if (b.tag == "Player" && !opened)
         {
-            // pp makes sure the reward is paid only once, even if the trigger fires again during
-            // the 1.5 seconds before destruction.
-            pp = true;
+            // opened makes sure the reward is paid only once, even if the trigger fires again
+            // during the 1.5 seconds before destruction.
+            opened = true;
             // The integer Range excludes Max, so Min 5 and Max 10 give 5 to 9.
             shuliang = UnityEngine.Random.Range(Min, Max);
             JinBi.text = shuliang.ToString();

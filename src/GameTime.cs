@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class GameTime : MonoBehaviour
 {
-  private int i1;
+  private int seconds;
   public Text text;
   public Text text2;
   bool flag = true;
@@ -20,15 +20,15 @@ public class GameTime : MonoBehaviour
     {
       if (GameObject.Find("Knight").GetComponent<Player>())
       {
-        i1 += 1;
-        text.text = "用时：" + i1.ToString() + "秒";
+        seconds += 1;
+        text.text = "用时：" + seconds.ToString() + "秒";
         yield return new WaitForSeconds(1);
       }
       else
       {
         for (int i = 0; i <= 100; i++)
         {
-          text2.text = "用时：" + i1.ToString() + "秒";
+          text2.text = "用时：" + seconds.ToString() + "秒";
           flag = false;
           yield return new WaitForSeconds(0.01f);
         }

@@ -61,9 +61,9 @@ public class GongjianshouAI : MonoBehaviour
   // Update is called once per frame
   void Update()
   {
-    Vector2 a1 = knight.transform.position - transform.position;  //趋近角度
-    float _XX = Mathf.Atan2(a1.y, a1.x) * Mathf.Rad2Deg;
-    gong.transform.rotation = Quaternion.AngleAxis(_XX, Vector3.forward);
+    Vector2 toKnight = knight.transform.position - transform.position;  //趋近角度
+    float angle = Mathf.Atan2(toKnight.y, toKnight.x) * Mathf.Rad2Deg;
+    gong.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 
     if (knight.transform.position.x > cu.transform.position.x)
     {

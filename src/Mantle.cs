@@ -5,7 +5,7 @@ public class Mantle : MonoBehaviour
     public Player _player;
     public float _offset;
 
-    private bool jjj;
+    private bool mirror;
     private Rigidbody2D rig;
     private Vector2 _original;
 
@@ -23,14 +23,14 @@ public class Mantle : MonoBehaviour
         // Standing still gives no shift.
         Vector2 vec = rig.velocity;
         vec.Normalize();
-        jjj = _player.mirror;
+        mirror = _player.mirror;
         // Walking left while mirrored and walking right while not both give a local x of
         // _original.x - _offset at full speed.
-        if (jjj)
+        if (mirror)
         {
             transform.localPosition = new Vector2(_original.x + _offset * vec.x, transform.localPosition.y);
         }
-        if (!jjj)
+        if (!mirror)
         {
             transform.localPosition = new Vector2(_original.x - _offset * vec.x, transform.localPosition.y);
         }

@@ -5,14 +5,14 @@ using System.Collections;
 public class Pc_Android_D: MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     public GameObject Player;
-    bool isOK = false;
+    bool released = false;
     /// <summary>
     /// Hold to move. The do-while moves the player at least once even on a quick tap, and each
     /// press starts its own loop.
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
-        isOK = false;
+        released = false;
         StartCoroutine(SD());
     }
     IEnumerator SD()
@@ -22,10 +22,10 @@ public class Pc_Android_D: MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             Player.GetComponent<Player>().right();
             // WaitForSeconds resumes at most once per frame, so this steps about once per frame.
             yield return new WaitForSeconds(0.01f);
-        } while (isOK == false);
+        } while (released == false);
     }
     public void OnPointerUp(PointerEventData eventData)
     {
-        isOK = true;
+        released = true;
     }
 }

@@ -16,7 +16,7 @@ public class QiSHiAI : MonoBehaviour
     public Vector3 _1 = new Vector3(4, -40.381f, 0);
     public Vector3 _2 = new Vector3(17, -40.381f, 0);
     public Animation Dao;
-    int Helth = 120;
+    int health = 120;
 
     private void Start()
     {
@@ -28,7 +28,7 @@ public class QiSHiAI : MonoBehaviour
         Dao.Play();
     }
     public void ShangHai(int hai) {
-        Helth -= hai;
+        health -= hai;
     }
     private void Update()
     {
@@ -40,7 +40,7 @@ public class QiSHiAI : MonoBehaviour
         else {
             Obj.transform.position = Vector2.MoveTowards(Obj.transform.position, _1,Time.deltaTime *3);
         }
-        if (Helth <= 0)
+        if (health <= 0)
         {
             // Integer Random.Range(1, 3) returns 1 or 2, so a chest or a grave each drops half the
             // time.
@@ -58,7 +58,7 @@ public class QiSHiAI : MonoBehaviour
         }
         // For example, 90 health gives 0.75. fillAmount is clamped, so negative health shows
         // empty.
-        Bar.fillAmount = Helth / 120f;
+        Bar.fillAmount = health / 120f;
     }
     IEnumerator Change() {
         while (true) {

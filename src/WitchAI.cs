@@ -7,7 +7,7 @@ public class WitchAI : MonoBehaviour
     /// <summary>
     /// Health; the bar divides by 70, so keep both in step.
     /// </summary>
-    private int u = 70;
+    private int health = 70;
     public Image Bar;
     public GameObject Tishi, ShanDian, Player;
     public Animation tishi, FaZhang;
@@ -47,7 +47,7 @@ public class WitchAI : MonoBehaviour
     }
     public void ShangHai(int A)
     {
-        u = u - A;
+        health = health - A;
     }
     // Update is called once per frame  
     void Update()
@@ -62,7 +62,7 @@ public class WitchAI : MonoBehaviour
             transform.localScale = new Vector3(-1, 1, 1);
         }
         // Not clamped; damage past 70 just drives fillAmount to its 0 floor.
-        Bar.fillAmount = u / 70f;
+        Bar.fillAmount = health / 70f;
 
     }
 }

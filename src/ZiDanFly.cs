@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class ZiDanFly : MonoBehaviour
 {
-    private int i;
+    private int direction;
     void Start()
     {
         // Direction is fixed at spawn from the Knight's facing: -1 means left.
-        i = (int)GameObject.Find("Knight").transform.localScale.x;
+        direction = (int)GameObject.Find("Knight").transform.localScale.x;
         Destroy(this.gameObject, 3);
 
 
     }
     void Update()
     {
-        if (i == -1)
+        if (direction == -1)
         {
             // Flipping 180 on Y makes the positive Translate move the bullet left.
             transform.eulerAngles = new Vector3(0, 180, 0);

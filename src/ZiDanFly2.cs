@@ -2,38 +2,38 @@ using UnityEngine;
 
 public class ZiDanFly2 : MonoBehaviour
 {
-    private int i;
-    private float R;
-    private int t;
+    private int direction;
+    private float angle;
+    private int hits;
     void Start()
     {
-        i = (int)GameObject.Find("Knight").transform.localScale.x;
+        direction = (int)GameObject.Find("Knight").transform.localScale.x;
         Destroy(this.gameObject, 1f);
         // Int range yields a spread angle from -14 to 15 degrees.
-        R = Random.Range(15, -15);
-        if (i == 1)
+        angle = Random.Range(15, -15);
+        if (direction == 1)
         {
             transform.localScale = new Vector3(5, 5, 1);
-            transform.eulerAngles = new Vector3(0, 0, R);
+            transform.eulerAngles = new Vector3(0, 0, angle);
 
         }
         else
         {
             // Mirror the sprite and angle when the Knight faces left.
             transform.localScale = new Vector3(-5, 5, 1);
-            transform.eulerAngles = new Vector3(0, 0, -R);
+            transform.eulerAngles = new Vector3(0, 0, -angle);
         }
     }
     void Update()
     {
-        if (i == 1)
+        if (direction == 1)
         {
-            // Vertical drift R/100 per frame follows the spread angle's sign.
-            transform.Translate(0.2f, R / 100, 0);
+            // Vertical drift of angle / 100 per frame follows the spread angle's sign.
+            transform.Translate(0.2f, angle / 100, 0);
         }
         else
         {
-            transform.Translate(-0.2f, R / 100, 0);
+            transform.Translate(-0.2f, angle / 100, 0);
         }
 
     }
@@ -43,8 +43,8 @@ public class ZiDanFly2 : MonoBehaviour
         // target.
         if (collision.tag != "Qiang" && collision.tag != "Player")
         {
-            t = t + 1;
-            if (t == 2)
+            hits = hits + 1;
+            if (hits == 2)
             {
                 Destroy(this.gameObject, 0.02f);
             }
