@@ -25,7 +25,6 @@ public class 传送门 : MonoBehaviour
     }
 
 
-    private float Ans;
     /// <summary>
     /// bianhao must have more than 7 characters, and everything from index 7 on must parse as a
     /// number. For example, a suffix of "5" stores 4 as the saved level.
@@ -36,15 +35,13 @@ public class 传送门 : MonoBehaviour
         {
             if (GuanQia == "spring")
             {
-                 Ans = float.Parse(bianhao.Substring(7)) - 1;
                 //获取当前关卡的编号，以便下一次打开游戏的时候直接进入当前关卡地图。
-                PlayerPrefs.SetInt("Spring", (int)Ans);
+                PlayerPrefs.SetInt("Spring", (int)(float.Parse(bianhao.Substring(7)) - 1));
             }
             if (GuanQia == "winter")
             {
-                Ans = float.Parse(bianhao.Substring(7)) - 1;
                 //获取当前关卡的编号，以便下一次打开游戏的时候直接进入当前关卡地图。
-                PlayerPrefs.SetInt("Winter", (int)Ans);
+                PlayerPrefs.SetInt("Winter", (int)(float.Parse(bianhao.Substring(7)) - 1));
             }
         }
         //传送门所连接场景的名字
